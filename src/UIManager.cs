@@ -210,6 +210,7 @@ public class UIManager : MonoBehaviour {
     }
 
     public void NextLevel() {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Game");
     }
 
