@@ -31,6 +31,7 @@ public class UIManagerTests {
         UIManager ui = Start(0);
         GameManager._gotCoin = 9;
         Example.Run(60);
+        Assert.True(AudioManager.Instance.mainMusic.mute);
         Assert.True(AudioManager.Instance.outOfTimeSound.isPlaying);
         Assert.False(ui.gameOverPanel.activeSelf);
         Example.Run(1.5f);
@@ -85,14 +86,14 @@ public class UIManagerTests {
         Assert.Equal("55", ui.timerText.text);
     }
 
-    // Cleared after 1, 14.5 and 29.5 seconds, just under three quarters and half of timeMax a second later.
+    // Cleared at once, then with just under three quarters and half of timeMax left a second later.
     [Theory]
-    [InlineData(0, 3, 2, 3)]
-    [InlineData(14.5f, 2, 1, 2)]
-    [InlineData(29.5f, 1, 1, 2)]
+    [InlineData(0, 3, 3, 4)]
+    [InlineData(14.5f, 2, 1, 3)]
+    [InlineData(29.5f, 1, 1, 3)]
     public void LevelClearSavesStarsAndProgress(float played, int stars, int currentLevel, int level) {
         UIManager ui = Start(0);
-        PlayerPrefs.SetInt("Level", 2);
+        PlayerPrefs.SetInt("Level", 3);
         PlayerPrefs.SetInt("CurrentLevel", currentLevel);
         GameManager._gotCoin = 6;
         Example.Run(played);
